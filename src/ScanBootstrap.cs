@@ -1,0 +1,6 @@
+namespace 扫码
+{
+    class ScanBootstrap
+    {
+    }
+}
