@@ -206,6 +206,23 @@ namespace 扫码
             list.Clear();
            
         }
+        //导出列表为 CSV
+        private void DC(object sender, RoutedEventArgs e)
+        {
+            Microsoft.Win32.SaveFileDialog s = new Microsoft.Win32.SaveFileDialog();
+            s.Filter = "CSV 文件|*.csv";
+            if (s.ShowDialog() == true)
+            {
+                System.Collections.Generic.List<string> o = new System.Collections.Generic.List<string>();
+                o.Add("型号,明细,数量,单价,金额,件数");
+                foreach (product p in list)
+                {
+                    o.Add("\"" + string.Join("\",\"", p.XH, p.MX, p.SL, p.DJ, p.JE, p.JS) + "\"");
+                }
+                File.WriteAllLines(s.FileName, o, Encoding.GetEncoding("GB2312"));
+                MessageBox.Show("导出完成");
+            }
+        }
 
         private void CEE(object sender, DataGridCellEditEndingEventArgs e)
         {
