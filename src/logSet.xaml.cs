@@ -45,10 +45,10 @@ namespace 扫码
         {
             File.Create(AppDomain.CurrentDomain.BaseDirectory + "/ddt.txd").Close();
             File.Create(AppDomain.CurrentDomain.BaseDirectory + "/config.ini").Close();
-            if (DESEncryptHelper.Encrypt(machineCodeBox.Text+"ACTIVATION_SALT_PLACEHOLDER") == keyBox.Text)
+            if (DESEncryptHelper.Encrypt(machineCodeBox.Text+DESEncryptHelper.Encrypt("1")) == keyBox.Text)
             {
                 string[] o = new string[2];
-                o[0] = "ACTIVATION_SALT_PLACEHOLDER";
+                o[0] = DESEncryptHelper.Encrypt("1");
                 o[1] = machineCodeBox.Text;
                 string[] oo = new string[1];
                 oo[0] = keyBox.Text;
