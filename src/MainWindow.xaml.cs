@@ -185,16 +185,16 @@ namespace 扫码
                 barcodeDisplay.Text = x.GatCode128A(txttm.Text.ToUpper());
                 rawCodeText.Text = txttm.Text.ToUpper();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
             try
             {
-            modelText.Text = txttm.Text.Substring(0,txttm.Text.IndexOf("/")).ToUpper(); ;
+            modelText.Text = txttm.Text.Substring(0,txttm.Text.IndexOf("/")).ToUpper();
             meterText.Text = Convert.ToDecimal(txttm.Text.Substring(txttm.Text.IndexOf("/") + 1, txttm.Text.IndexOf("m") - txttm.Text.IndexOf("/") - 1)).ToString();
             rollNumberText.Text = txttm.Text.Substring(txttm.Text.IndexOf("m") + 1, (txttm.Text.IndexOf("#") - txttm.Text.IndexOf("m") - 1)) + "#";
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 error = false;
    
@@ -226,7 +226,7 @@ namespace 扫码
 
         private void CEE(object sender, DataGridCellEditEndingEventArgs e)
         {
-            DataGridRow d = (System.Windows.Controls.DataGridRow)( this.productGrid.ItemContainerGenerator.ContainerFromIndex(e.Row.GetIndex()));
+            DataGridRow d = (DataGridRow)( this.productGrid.ItemContainerGenerator.ContainerFromIndex(e.Row.GetIndex()));
             
             string listValue = (productGrid.Columns[3].GetCellContent(d) as TextBox).Text;
             decimal x;
@@ -245,7 +245,7 @@ namespace 扫码
             {
                 list[index].JE = (Convert.ToDecimal(list[index].SL) * (Convert.ToDecimal(list[index].DJ))).ToString();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
             }
         }
@@ -256,16 +256,13 @@ namespace 扫码
             switch (tag)
             {
                 case "10000001":
-                    string q = "tencent://message/?uin=10000001&Site=www.vendor.example&Menu=yes";
-                    System.Diagnostics.Process.Start(q);
+                    System.Diagnostics.Process.Start("tencent://message/?uin=10000001&Site=www.vendor.example&Menu=yes");
                     break;
                 case "10000002":
-                    string q1 = "tencent://message/?uin=10000002&Site=www.vendor.example&Menu=yes";
-                    System.Diagnostics.Process.Start(q1);
+                    System.Diagnostics.Process.Start("tencent://message/?uin=10000002&Site=www.vendor.example&Menu=yes");
                     break;
                 case "供应商网站":
-                    string q2 = "http://www.vendor.example";
-                    System.Diagnostics.Process.Start(q2);
+                    System.Diagnostics.Process.Start("http://www.vendor.example");
                     break;
 
                 default:
