@@ -24,7 +24,7 @@ namespace 扫码
         public static string money;
         private prolist list = new prolist();
         private System.Timers.Timer t = new System.Timers.Timer();//试用计时器
-        private bool error;
+        private bool inputValid;//扫码输入能否解析出型号、米数、卷号
         private int index;
 
         public MainWindow()
@@ -102,7 +102,7 @@ namespace 扫码
   
         private void Button_Click(object sender, RoutedEventArgs e)
         {
-            if (modelText.Text != "" && meterText.Text != "" && rollNumberText.Text != ""&&error==true)
+            if (modelText.Text != "" && meterText.Text != "" && rollNumberText.Text != "" && inputValid)
             {
                 checkContains(modelText.Text);
                 PrintDialog d = new PrintDialog();
@@ -128,7 +128,7 @@ namespace 扫码
                 meterText.Text = "";
                 rollNumberText.Text = "";
                 txttm.Clear();
-                error = true;
+                inputValid = true;
             }
 
         }
@@ -178,7 +178,7 @@ namespace 扫码
         }
         private void tc(object sender, TextChangedEventArgs e)
         {
-            error = true;
+            inputValid = true;
             try
             {
                 C128 x = new C128();
@@ -196,7 +196,7 @@ namespace 扫码
             }
             catch (Exception)
             {
-                error = false;
+                inputValid = false;
    
             }
         }
@@ -416,7 +416,7 @@ namespace 扫码
         {
             if (e.Key == Key.Return)
             {
-                if (modelText.Text != "" && meterText.Text != "" && rollNumberText.Text != "" && error == true)
+                if (modelText.Text != "" && meterText.Text != "" && rollNumberText.Text != "" && inputValid)
                 {
                     checkContains(modelText.Text);
                     PrintDialog d = new PrintDialog();
@@ -442,7 +442,7 @@ namespace 扫码
                     meterText.Text = "";
                     rollNumberText.Text = "";
                     txttm.Clear();
-                    error = true;
+                    inputValid = true;
                 }
             }
         }
