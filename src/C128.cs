@@ -8,7 +8,7 @@ namespace 扫码
     /// </summary>
     public class C128
     {
-        public string GatCode128A(string text)
+        public string GetCode128A(string text)
         {
             StringBuilder code = new StringBuilder();
             int check = 103;//起始符 A

@@ -182,7 +182,7 @@ namespace 扫码
             try
             {
                 C128 x = new C128();
-                barcodeDisplay.Text = x.GatCode128A(txttm.Text.ToUpper());
+                barcodeDisplay.Text = x.GetCode128A(txttm.Text.ToUpper());
                 rawCodeText.Text = txttm.Text.ToUpper();
             }
             catch (Exception)

@@ -11,15 +11,15 @@ namespace 扫码.Tests
         [Theory]
         [InlineData("AB12/100M5#", "ËAB12/100M5#UÎ")]
         [InlineData("A1\x1F", "ËA1ÃKÎ")]
-        public void GatCode128A_draws_start_symbols_check_and_stop(string input, string expected)
+        public void GetCode128A_draws_start_symbols_check_and_stop(string input, string expected)
         {
-            Assert.Equal(expected, new C128().GatCode128A(input));
+            Assert.Equal(expected, new C128().GetCode128A(input));
         }
 
         [Fact]
-        public void GatCode128A_throws_on_a_character_set_A_lacks()
+        public void GetCode128A_throws_on_a_character_set_A_lacks()
         {
-            Assert.Throws<ArgumentException>(() => new C128().GatCode128A("AB12/100m5#"));
+            Assert.Throws<ArgumentException>(() => new C128().GetCode128A("AB12/100m5#"));
         }
     }
 }
