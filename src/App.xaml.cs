@@ -1,15 +1,4 @@
 using System.Windows;
-using System.Windows.Threading;
-using System.Windows.Interop;
-using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
-using System.Windows.Media.Animation;
-using System.Web;
-using System.Windows.Automation;
-using System.Drawing.Imaging;
-using System.Data.SqlClient;
-using System.Management;
-using System.Security.Cryptography;
 
 namespace 扫码
 {

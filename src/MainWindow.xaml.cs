@@ -4,11 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Timers;
-using System.Drawing.Imaging;
 using System.IO;
-using System.Windows.Controls.Primitives;
-using System.Threading;
-using System.Drawing.Drawing2D;
 
 namespace 扫码
 {
